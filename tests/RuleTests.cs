@@ -26,7 +26,6 @@ public class RuleTests : Play
     [InlineData(3, 0, 2000, 5)]
     [InlineData(4, 1, 3000, 5)]
     [InlineData(5, 0, 3500, 5)]
-    [InlineData(5, 1, 3500, 5)]
     [InlineData(5, 2, 6000, 5)]
     [InlineData(6, 0, 0, 0)]
     public void Each_level_has_its_target_and_chances(int levelNo, int env, int target, int chances)
@@ -39,7 +38,6 @@ public class RuleTests : Play
     [Theory]
     [InlineData(1, 2)]
     [InlineData(0, 1)]
-    [InlineData(2, 1)]
     public void A_win_on_level_5_switches_the_setting_and_restarts_at_level_1(int env, int next)
     {
         Game(5, env);

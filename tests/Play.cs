@@ -43,7 +43,11 @@ public abstract class Play
     protected void Shot(bool strike = true)
     {
         Do("click btn_tap", "click Gulli_hitted", "wait 0.6");
-        Do(strike ? "click Gulli_lambi_hit" : "wait 0", "wait 10");
+        if (strike)
+        {
+            Do("click Gulli_lambi_hit");
+        }
+        Do("wait 10");
     }
 
     protected static GameObject Find(string name) => Engine.objects.Last(o => o.name == name);

@@ -137,7 +137,7 @@ public class CanvasController : MonoBehaviour
             int t = PlayerPrefs.GetInt("Level_no");         //storing current level
             int t3 = PlayerPrefs.GetInt("level");           //storing the jugaar in which level to play
 
-            PlayerPrefs.SetInt("level", t + 1);         //increasing it
+            PlayerPrefs.SetInt("level", Mathf.Max(t3, t + 1));         //increasing it
 
 
             // Levels 1 to 4 advance in place; after level 5 the setting switches and play restarts

@@ -258,8 +258,8 @@ public class gulli : MonoBehaviour
 
         // The force lands 0.3 s after the tap, in step with the Hit2 swing started just before;
         // the button is disabled so a second tap can't add another strike.
-        yield return new WaitForSeconds(0.3f);
         hit.interactable = false;
+        yield return new WaitForSeconds(0.3f);
         // Default ForceMode.Force, so these values act over one physics step and the result
         // depends on the peg's mass.
         rb.AddForce(transform.up * thrust2);

@@ -33,6 +33,7 @@ namespace UnityEngine
     {
         // Halves go to the even number, as Unity rounds.
         public static float Round(float f) => (float)Math.Round(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Time

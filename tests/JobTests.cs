@@ -115,6 +115,7 @@ public class JobTests : Play
     [Fact]
     public void Judging_after_the_last_chance()
     {
+        PlayerPrefs.SetInt("level", 4);
         Game(1, 0);
         Shot();
         Shot();
@@ -122,7 +123,7 @@ public class JobTests : Play
         Shot();
         Assert.Contains("Advertisement", Do("click btn_tap"));
         Assert.True(Shown("level_complete") && !Shown("level_failed"));
-        Assert.Equal((2, 2), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("Level_no")));
+        Assert.Equal((4, 2), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("Level_no")));
 
         Game(1, 0);
         Shot(false);

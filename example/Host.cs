@@ -1,4 +1,4 @@
-// The start: plays the Unity host's part on the stand-in engine. It builds scene 1 (the home menu)
+// Plays the Unity host's part on the stand-in engine. It builds scene 1 (the home menu)
 // and scene 2 (the game) from the real scripts, wired as their fields say, and turns typed
 // commands into taps, key presses and time passing.
 using System;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of shared/jobs.md, played as a player plays it.</summary>
+/// <summary>One test for each thing a player does, played as a player plays it.</summary>
 public class JobTests : Play
 {
     [Fact]

@@ -134,17 +134,17 @@ public class CanvasController : MonoBehaviour
         {
             AdsManager.Instance.ShowInterstitial();        //ads call
             level_complete.SetActive(true);                //banner call
-            int t = PlayerPrefs.GetInt("Level_no");         //storing current level
-            int t3 = PlayerPrefs.GetInt("level");           //storing the jugaar in which level to play
+            int current_level = PlayerPrefs.GetInt("Level_no");         //storing current level
+            int saved_level = PlayerPrefs.GetInt("level");           //storing the jugaar in which level to play
 
-            PlayerPrefs.SetInt("level", Mathf.Max(t3, t + 1));         //increasing it
+            PlayerPrefs.SetInt("level", Mathf.Max(saved_level, current_level + 1));         //increasing it
 
 
             // Levels 1 to 4 advance in place; after level 5 the setting switches and play restarts
             // at level 1, e.g. Env 1 level 5 becomes Env 2 level 1.
-            if (t < 5)
+            if (current_level < 5)
             {
-                PlayerPrefs.SetInt("Level_no", t + 1);
+                PlayerPrefs.SetInt("Level_no", current_level + 1);
             }
             else
             {

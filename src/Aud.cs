@@ -20,8 +20,8 @@ public class Aud : MonoBehaviour {
     {
 
         yield return new WaitForSeconds(2);
-        this.gameObject.GetComponent<Animation>().Play("applause");
+        gameObject.GetComponent<Animation>().Play("applause");
         yield return new WaitForSeconds(2);
-        this.gameObject.GetComponent<Animation>().CrossFade("idle");
+        gameObject.GetComponent<Animation>().CrossFade("idle");
     }
 }

@@ -47,12 +47,12 @@ public class CanvasController : MonoBehaviour
         if (PlayerPrefs.GetInt("Env") == 1)
         {
             Player.transform.position = player_dummy2.transform.position;
-            Gulli.gameObject.transform.position = dummy_pos2.transform.position;
+            Gulli.transform.position = dummy_pos2.transform.position;
         }
         else
         {
             Player.transform.position = player_dummy1.transform.position;
-            Gulli.gameObject.transform.position = dummy_pos.transform.position;
+            Gulli.transform.position = dummy_pos.transform.position;
         }
     }
 
@@ -114,11 +114,11 @@ public class CanvasController : MonoBehaviour
             //again postioning the gameobjects in the start of the game (tap at init)
             if (PlayerPrefs.GetInt("Env") == 1)
             {
-                Gulli.gameObject.transform.position = dummy_pos2.transform.position;
+                Gulli.transform.position = dummy_pos2.transform.position;
             }
             else
             {
-                Gulli.gameObject.transform.position = dummy_pos.transform.position;
+                Gulli.transform.position = dummy_pos.transform.position;
             }
         }
         else

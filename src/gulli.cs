@@ -60,7 +60,7 @@ public class gulli : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Only colliders tagged "danda" launch the peg; other triggers are ignored.
-        if (other.GetComponent<Collider>().tag == "danda") // if collider has been hit
+        if (other.tag == "danda") // if collider has been hit
         {
             InAir = true;
             // Starts the per-physics-step count that Gulli_lambi_hit reads as strike strength.

@@ -11,7 +11,7 @@ public class secret_dstance : MonoBehaviour
              // Shows the raw strike count, refreshed every frame once a strike is made.
              if(Constants.Score_start)
             {
-                t.text = (Constants.Ktna_zor_ka_mara).ToString();
+                t.text = Constants.Ktna_zor_ka_mara.ToString();
 		    }
         }
     }

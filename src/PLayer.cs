@@ -6,13 +6,13 @@ public class PLayer : MonoBehaviour {
     public void Hit()
     {
         gameObject.GetComponent<Animator>().SetBool("hit", true);
-        StartCoroutine(tt());
+        StartCoroutine(clear_hit());
     }
 
     /// <summary>
     /// Clears the hit flag after 0.4 s so the next Hit can replay the animation.
     /// </summary>
-    IEnumerator tt()
+    IEnumerator clear_hit()
     {
         yield return new WaitForSeconds(0.4f);
         gameObject.GetComponent<Animator>().SetBool("hit", false);
